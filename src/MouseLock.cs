@@ -9,8 +9,8 @@ public static class MouseLock
 		set 
 		{
 			mouseLocked = value;
-			// Lock mode follows current cursor visibility, not the assigned value.
-			if (Cursor.visible)
+			// Lock mode follows the assigned value.
+			if (!value)
 				Cursor.lockState = CursorLockMode.None;
 			else
 				Cursor.lockState = CursorLockMode.Locked;
