@@ -24,7 +24,7 @@ public class HudMenuListener : MonoBehaviour {
 				if(!Constants.isGamePause && !Constants.isGameOver && !Constants.isParkingComplete) {
 					PauseGame();
 					if(Application.platform == RuntimePlatform.Android) {
-						GameObject.FindGameObjectWithTag("AdsManager").SendMessage("ShowInstertitials");	
+						GameObject.FindGameObjectWithTag("AdsManager").SendMessage("ShowInterstitial");	
 					}
 				}
 				break;				

@@ -14,11 +14,11 @@ public class MyCarControl : MonoBehaviour
 	}
 
     /// <summary>
-    /// Each call subtracts a fixed 0.05 from PlayerHealth and spawns the hit effect.
+    /// Each call subtracts damage from PlayerHealth and spawns the hit effect.
     /// </summary>
     public void Damage(float damage)
     {
-        Constants.PlayerHealth -= 0.05f;
+        Constants.PlayerHealth -= damage;
         GM.UpdateHealthBar();
 
         Instantiate(Resources.Load("BloodEffect"));
