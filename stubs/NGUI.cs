@@ -28,10 +28,10 @@ public static class NGUITools
     /// <summary>The first T on the object itself or on one of its parents.</summary>
     public static T FindInParents<T> (GameObject go) where T : Component
     {
-        for (Transform t = go.transform; t != null; t = t.parent)
-            if (t.GetComponent<T>() != null)
-                return t.GetComponent<T>();
-        return null;
+        T found = null;
+        for (Transform t = go.transform; found == null && t != null; t = t.parent)
+            found = t.GetComponent<T>();
+        return found;
     }
 }
 

@@ -235,7 +235,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static Object Load (string path) => Prefabs.views.TryGetValue(path, out Func<GameObject> build) ? new Prefab { name = path, build = build } : null;
+        public static Object Load (string path) => Prefabs.views.TryGetValue(path, out Func<GameObject> build) ? new Prefab { build = build } : null;
         public static void UnloadUnusedAssets () { }
     }
 
