@@ -16,12 +16,12 @@ public class Hit_Normal : AS_BulletHiter {
 		{
 			if (GetComponent<EnemyCarMoveLeft>() != null){
 				GetComponent<EnemyCarMoveLeft>().enabled = false;
-				GameObject ex = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+				Instantiate(explosion, transform.position, transform.rotation);
 				Destroy(gameObject, 3);
 			}			
 			if (GetComponent<EnemyCarMove>() != null){
 				GetComponent<EnemyCarMove>().enabled = false;
-				GameObject ex = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+				Instantiate(explosion, transform.position, transform.rotation);
 				Destroy(gameObject, 3);
 			}		
 			// Halt the waypoint path so the car stops driving and falls under gravity.
